@@ -1,0 +1,80 @@
+using UnityEngine;
+
+public class EnemyWeponSystem : MonoBehaviour {
+	public EnemyBuletControll Pretab;
+	public float time;
+	public static bool IsFire = false;
+	/// <summary>
+	/// IsFire is static and shared by all planes, so the roll made by the most recently enabled
+	/// plane decides firing for every plane. Only a roll of 1 out of 0–5 turns firing on.
+	/// </summary>
+	void OnEnable()
+	{
+		Pretab.CreatePool();
+		int i = Random.Range (0,6);
+		if(i == 0)
+		{
+			IsFire = false;
+		}else if(i == 1)
+		{
+			IsFire = true;
+		}else if(i == 2)
+		{
+			IsFire = false;
+		}else if(i == 3)
+		{
+			IsFire = false;
+		}else if(i == 4)
+		{
+			IsFire = false;
+		}else if(i == 5)
+		{
+			IsFire = false;
+		}
+	}
+	// Use this for initialization
+	void Start () {
+
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		time += Time.deltaTime;
+		// Fires at most once every 1.5 seconds, and only while inside the background with a
+		// one-unit margin.
+		if(IsFire && (time>=1.5f))
+		{
+			if((transform.position.x<1000) && (transform.position.x<Camara.BGright -1) && (transform.position.x > Camara.BGleft +1) && !MainGameControll.IsMainGamePause)
+			{
+				CreateEnemyBulet();
+				time = 0;
+			}
+		}
+	}
+	void CreateEnemyBulet()
+	{
+		if(!GameControll.GameOver)
+		{
+			if(tag == "helicopter")
+			{
+				Pretab.Spawn(transform.position).tag ="helicopterbulet";
+			}else if(tag == "fighterplane")
+			{
+				// Fighter bullets are tagged by flight direction so they can travel the same way.
+				if(gameObject.GetComponent<EnemyControll>().direction == Vector3.right)
+				{
+					Pretab.Spawn(new Vector3(transform.position.x,transform.position.y,transform.position.z)).tag ="rightfighterbulet";
+				}else if(gameObject.GetComponent<EnemyControll>().direction == Vector3.left)
+				{
+					Pretab.Spawn(new Vector3(transform.position.x,transform.position.y,transform.position.z)).tag ="leftfighterbulet";
+				}
+			}else if(tag == "BallPlane")
+			{
+				Pretab.Spawn(transform.position).tag ="BallPlanebulet";
+			}else if(tag =="redPlane")
+			{
+				Pretab.Spawn(transform.position).tag ="redPlanebulet";
+			}
+		}
+	}
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+/// <summary>
+/// Two-state on/off switch.
+/// </summary>
+public enum ReviewState {Off,On}
