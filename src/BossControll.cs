@@ -447,7 +447,7 @@ public class BossControll :  MonoBehaviour {
 				}
 				else if (other.tag =="TankHuide")
 				{
-					if(other.name == "TankGuided(Clone)")
+					if(other.name == "TankGuide(Clone)")
 					{
 						other.GetComponent<tk2dSpriteAnimator>().Play("PlaneBom");
 						EffectMusicController.Instance.Play(bomb);

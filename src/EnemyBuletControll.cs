@@ -32,7 +32,7 @@ public class EnemyBuletControll : MonoBehaviour
 
 			if(this.name == "EnemyBulet(Clone)")
 			{
-					if(PropertySceneControll.tank.kindtank == PropertySceneControll.KindTank.Tank1)
+					if(PropertySceneControll.tank.kindtank == PropertySceneControll.KindTank.LowTank)
 					{
 							Target = Tank1;
 					}

@@ -134,7 +134,7 @@ public class MainGameControll : MonoBehaviour {
 	
 		// Only the chosen tank is shown and slid to x = 0 over 1 s; if no kind matches, none are
 		// changed.
-		if(PropertySceneControll.tank.kindtank == PropertySceneControll.KindTank.Tank)
+		if(PropertySceneControll.tank.kindtank == PropertySceneControll.KindTank.LowTank)
 		{
 			Tank.gameObject.SetActive(true);
 			MiddleTank.gameObject.SetActive(false);
