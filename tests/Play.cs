@@ -15,11 +15,18 @@ static class Play
 
 	public static Player Start(params (string key, int value)[] saved)
 	{
+		PlayerPrefs.FilePath = Path.GetTempFileName();
+		foreach ((string key, int value) in saved) PlayerPrefs.SetInt(key, value);
+		return Restart();
+	}
+
+	/// <summary>Starts the program again on the same save file.</summary>
+	public static Player Restart()
+	{
 		foreach (Type type in typeof(GameControll).Assembly.GetTypes())
 			foreach (FieldInfo f in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
 				if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
-		PlayerPrefs.FilePath = Path.GetTempFileName();
-		foreach ((string key, int value) in saved) PlayerPrefs.SetInt(key, value);
+		PlayerPrefs.FilePath = PlayerPrefs.FilePath;
 		Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:9");
 		EasySDK.answerPaid = false;
 		Log = new StringWriter();
