@@ -12,6 +12,8 @@ using UnityEngine;
 static class Play
 {
 	public static StringWriter Log;
+	/// <summary>Where the web time is asked (http_proxy); by default a closed loopback port.</summary>
+	public static string TimeProxy = "http://127.0.0.1:9";
 
 	public static Player Start(params (string key, int value)[] saved)
 	{
@@ -27,7 +29,7 @@ static class Play
 			foreach (FieldInfo f in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
 				if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
 		PlayerPrefs.FilePath = PlayerPrefs.FilePath;
-		Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:9");
+		Environment.SetEnvironmentVariable("http_proxy", TimeProxy);
 		EasySDK.answerPaid = false;
 		Log = new StringWriter();
 		Player player = new Player(Log);
