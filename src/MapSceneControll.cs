@@ -361,9 +361,9 @@ public class MapSceneControll : MonoBehaviour {
 	BG.SetSprite("火山10");
 	BG1.SetSprite("火山11");
 	BG2.SetSprite("火山12");
-	HBG.SetSprite("火山20"); 
-	HBG1.SetSprite("火山21");
-	HBG2.SetSprite("火山22");
+	HBG.SetSprite("火山10"); 
+	HBG1.SetSprite("火山11");
+	HBG2.SetSprite("火山12");
 	tk2dSlicedSprite Clone=GetChild(Pass[7],"map").Spawn(GetChild(Pass[7],"map").transform.position);
 	Clone.transform.parent=Pass[7].transform;
 	Clone.SortingOrder=11;
@@ -386,9 +386,9 @@ public class MapSceneControll : MonoBehaviour {
 	BG.SetSprite("火山10");
 	BG1.SetSprite("火山11");
 	BG2.SetSprite("火山12");
-	HBG.SetSprite("火山20");
-	HBG1.SetSprite("火山21");
-	HBG2.SetSprite("火山22");
+	HBG.SetSprite("火山10");
+	HBG1.SetSprite("火山11");
+	HBG2.SetSprite("火山12");
 	tk2dSlicedSprite Clone=GetChild(Pass[8],"map").Spawn(GetChild(Pass[8],"map").transform.position);
 	Clone.transform.parent=Pass[8].transform;
 	Clone.SortingOrder=11;
