@@ -1713,12 +1713,12 @@ public class PropertySceneControll : MonoBehaviour
             }
             else if (PlayerPrefs.GetInt("LowTankLight") == 1)
             {
-                PromoteGold.text = "" + 87000;
+                PromoteGold.text = "" + 85500;
                 yuan.text = "" + 10;
             }
             else if (PlayerPrefs.GetInt("LowTankLight") == 2)
             {
-                PromoteGold.text = "" + 156700;
+                PromoteGold.text = "" + 204000;
                 yuan.text = "" + 10;
             }
             else if (PlayerPrefs.GetInt("LowTankLight") == 3)
