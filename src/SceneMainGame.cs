@@ -174,9 +174,11 @@ public static partial class Scene
 		boss.Left = Edge (root, "Left", -4.3f);
 		boss.Right = Edge (root, "Right", 4.3f);
 
-		// Floor.Start lowers the collider 0.25 to 2 units by stage: from here it lies under the
-		// tanks or below the screen, so the bullets reach the tanks first.
-		GameObject floor = Child (root, "Floor", 0, -2.65f);
+		// Floor.Start lowers the collider 0.25 to 2 units by stage, halved by the scale: from here
+		// it lies between the tanks' top and the screen's bottom on every stage, so the bullets
+		// reach the tanks first and those that miss land before they leave the screen.
+		GameObject floor = Child (root, "Floor", 0, -2.2f);
+		floor.transform.localScale = new Vector3 (1, 0.5f, 1);
 		floor.AddComponent<BoxCollider2D> ().size = new Vector2 (12, 0.2f);
 		floor.AddComponent<Floor> ();
 		GameObject factory = Child (root, "EnemyFactory", 0, 0);
