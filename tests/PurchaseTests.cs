@@ -26,11 +26,6 @@ public class PurchaseTests
 		return player;
 	}
 
-	static string Text(Player player, string name)
-	{
-		return player.Find(name).GetComponent<tk2dTextMesh>().text;
-	}
-
 	[Fact]
 	public void PaidGiftAfterAWonStagePaysGoldTicketsSkillsAndTheNextStage()
 	{
@@ -60,7 +55,7 @@ public class PurchaseTests
 		player.Click("Skill2");
 		Assert.True(player.Click("Tip/Sure"));
 		Assert.Equal(1, PlayerPrefs.GetInt("Skill2"));
-		Assert.Equal("1", Text(player, "Skill2/NumSkill2"));
+		Assert.Equal("1", UpgradeTests.Text(player, "Skill2/NumSkill2"));
 		Assert.False(player.Find("Tip").activeSelf);
 		Assert.False(MainGameControll.IsMainGamePause);
 		Assert.True(player.Click("Skill2"));
@@ -89,7 +84,7 @@ public class PurchaseTests
 		Assert.True(player.Click("GetSkill/Get"));
 		Assert.Equal(1, PlayerPrefs.GetInt("Skill3"));
 		Assert.Equal(0, PlayerPrefs.GetInt("Skill1"));
-		Assert.Equal("1", Text(player, "skill3/NumSkill3"));
+		Assert.Equal("1", UpgradeTests.Text(player, "skill3/NumSkill3"));
 		Assert.False(player.Find("PromoteBG").activeSelf);
 	}
 
@@ -102,7 +97,7 @@ public class PurchaseTests
 		Assert.True(player.Click("GetNow"));
 		Assert.Equal(1, PlayerPrefs.GetInt("LowTankLight"));
 		Assert.Equal(0, PlayerPrefs.GetInt("SumNumGold"));
-		Assert.Equal("3000", Text(player, "LightText"));
+		Assert.Equal("3000", UpgradeTests.Text(player, "LightText"));
 		Assert.False(player.Find("PromoteBG").activeSelf);
 	}
 
@@ -136,7 +131,7 @@ public class PurchaseTests
 		Assert.True(player.Click(button));
 		Assert.Equal(gold, PlayerPrefs.GetInt("SumNumGold"));
 		Assert.Equal(tickets, PlayerPrefs.GetInt("lucky"));
-		Assert.Equal(gold.ToString(), Text(player, "SumNumGold"));
+		Assert.Equal(gold.ToString(), UpgradeTests.Text(player, "SumNumGold"));
 		Assert.False(player.Find(button).transform.parent.gameObject.activeSelf);
 	}
 
@@ -152,7 +147,7 @@ public class PurchaseTests
 		Assert.Equal(5, PlayerPrefs.GetInt("Skill1"));
 		Assert.Equal(5, PlayerPrefs.GetInt("Skill2"));
 		Assert.Equal(3, PlayerPrefs.GetInt("Skill3"));
-		Assert.Equal("10", Text(player, "choujiangjuan"));
+		Assert.Equal("10", UpgradeTests.Text(player, "choujiangjuan"));
 		Assert.False(player.Find("black2").activeSelf);
 		Assert.True(player.Click("StartChoujiang"));
 	}

@@ -1,4 +1,3 @@
-using System.Threading;
 using UnityEngine;
 using Xunit;
 
@@ -47,17 +46,10 @@ public class RewardTests
 	[Fact]
 	public void TheSignInOfANewDayGivesOneFreeSpin()
 	{
-		TimeServer server = new TimeServer(0);
-		string proxy = Play.TimeProxy;
-		Play.TimeProxy = "http://127.0.0.1:" + server.Port;
-		try
+		SignInTests.WithTimeServer(() =>
 		{
 			Player player = Play.Start();
-			for (int i = 0; i < 300 && !player.Find("Award").activeSelf; i++)
-			{
-				Thread.Sleep(10);
-				player.Wait(0.1f);
-			}
+			player.Wait(1);
 			Assert.True(player.Click("Sure"));
 			player.Wait(0.1f);
 			UpgradeTests.ToUpgradeScreen(player);
@@ -74,12 +66,7 @@ public class RewardTests
 			player.Click("Sure");
 			player.Click("StartChoujiang");
 			Assert.True(player.Find("Black3").activeSelf);
-		}
-		finally
-		{
-			Play.TimeProxy = proxy;
-			server.Stop();
-		}
+		});
 	}
 
 	[Fact]

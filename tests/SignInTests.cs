@@ -5,7 +5,7 @@ using Xunit;
 public class SignInTests
 {
 	/// <summary>Runs with the web time asked of a time stand-in on a loopback port.</summary>
-	static void WithTimeServer(Action run)
+	internal static void WithTimeServer(Action run)
 	{
 		TimeServer server = new TimeServer(0);
 		string proxy = Play.TimeProxy;
