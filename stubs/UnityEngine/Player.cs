@@ -144,8 +144,17 @@ namespace UnityEngine
 			foreach (GameObject g in Engine.objects)
 			{
 				if (g.destroyed || !g.activeInHierarchy) continue;
+				tk2dBaseSprite sprite = g.GetComponent<tk2dBaseSprite>();
+				if (sprite != null && sprite.color.a == 0) continue;
 				b.Append(Path(g)).Append(' ').Append(g.transform.position);
-				if (g.GetComponent<tk2dBaseSprite>() is tk2dBaseSprite sprite && sprite.CurrentName != null) b.Append(" sprite ").Append(sprite.CurrentName);
+				if (sprite != null && sprite.CurrentName != null)
+				{
+					b.Append(" sprite ").Append(sprite.CurrentName);
+					Vector3 s = Vector3.Scale(g.transform.lossyScale, sprite.scale);
+					string size = s.x.ToString("F2", CultureInfo.InvariantCulture) + " " + s.y.ToString("F2", CultureInfo.InvariantCulture);
+					if (size != "1.00 1.00") b.Append(" scale ").Append(size);
+					if (sprite is tk2dClippedSprite clipped && clipped.ClipRect.width < 1) b.Append(" clip ").Append(clipped.ClipRect.width.ToString("F2", CultureInfo.InvariantCulture));
+				}
 				if (g.GetComponent<tk2dTextMesh>() is tk2dTextMesh text) b.Append(" text \"").Append(text.text).Append('"');
 				b.AppendLine();
 			}
