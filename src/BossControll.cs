@@ -224,7 +224,7 @@ public class BossControll :  MonoBehaviour {
 					{
 						if(!Isyuan)
 						{
-							transform.Translate(3*Vector3.left*0.016f);
+							transform.Translate(3*Vector3.left*0.016f*S);
 						}
 					}
 				}
@@ -250,7 +250,7 @@ public class BossControll :  MonoBehaviour {
 			{
 				if(GameControll.IsBoss&&Mathf.Abs(transform.position.y) >1.4f&&!Isyuan)
 				{
-					transform.Translate(3*Vector3.down*0.016f);
+					transform.Translate(3*Vector3.down*0.016f*S);
 				}
 				else if(GameControll.IsBoss&&Mathf.Abs(transform.position.y) <=1.4f&&!Isyuan)
 				{
@@ -291,7 +291,7 @@ public class BossControll :  MonoBehaviour {
 						if(!MainGameControll.IsMainGamePause && !GameControll.GameOver)
 						{
 							ninetime += Time.deltaTime;
-							if(ninetime >8)
+							if(ninetime >8 && ninetime<14)
 							{
 								BossLaser1.gameObject.SetActive(true);
 								BossLaser2.gameObject.SetActive(true);
@@ -380,12 +380,13 @@ public class BossControll :  MonoBehaviour {
 					fivetime =0;
 				}
 			}
-			if(!MainGameControll.IsMainGamePause || !GameControll.GameOver )
+		}
+			if(!MainGameControll.IsMainGamePause && !GameControll.GameOver )
 			{
 				if(Isyuan && GameControll.Pass ==8)
 				{
 					time += Time.deltaTime;
-					if(time > 5)
+					if(time > 5 && time <= 10)
 					{
 						GetChild(GetComponent<Transform>(),"Laseer1").gameObject.SetActive(true);
 						GetChild(GetChild( GetComponent<Transform>(),"Laseer1" ), "tou").gameObject.SetActive(true);
@@ -402,7 +403,6 @@ public class BossControll :  MonoBehaviour {
 					}
 				}
 			}
-		}
 		// At zero health every weapon stops and the boss sinks each frame. The sinking is scaled
 		// by S, so it pauses too.
 		if(bossHP <=0)
@@ -461,8 +461,8 @@ public class BossControll :  MonoBehaviour {
 					}
 				}
 				// Each bullet or guided missile costs exactly one point, whatever its source. The
-				// explosion coroutine starts on every hit but only acts once health is zero or
-				// below.
+				// explosion coroutine starts on every hit but only acts at the first one that leaves
+				// health at zero or below.
 				bossHP -- ;
 				StartCoroutine(BomControll());
 
@@ -483,6 +483,7 @@ public class BossControll :  MonoBehaviour {
 		{
 			// Contact with a DieGameObject drains 10 points per physics step while overlapping.
 			bossHP = bossHP - 10;
+			StartCoroutine(BomControll());
 		}
 	}
 
@@ -520,7 +521,7 @@ public class BossControll :  MonoBehaviour {
 	{
 		// The three explosions are staggered by 0.5 s each. Die is set first so the end-screen
 		// check in Update can begin while the boss sinks.
-		if(bossHP <=0) 
+		if(bossHP <=0 && !Die) 
 		{
 			EffectMusicController.Instance.Play(destroy);
 			Die = true;
@@ -550,7 +551,7 @@ public class BossControll :  MonoBehaviour {
 	/// </summary>
 	Transform GetChild(Transform  Check, string name)  
 	{  
-		foreach (Transform Child in Check.GetComponentsInChildren<Transform>())  
+		foreach (Transform Child in Check.GetComponentsInChildren<Transform>(true))  
 		{  
 			if(Child.name == name) 
 			{  

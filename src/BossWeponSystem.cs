@@ -33,7 +33,7 @@ public class BossWeponSystem : MonoBehaviour
 		BossBulet.CreatePool ();
 
 		// Only the pools a turret's tag can actually use are created here.
-		if(this.tag=="left")
+		if(this.tag=="middle")
 		{
 			threeBulet.CreatePool ();
 		}
@@ -114,6 +114,7 @@ public class BossWeponSystem : MonoBehaviour
 			// Stage 7 applies to every tag, not only the side turrets.
 			if(GameControll.Pass==7)
 			{
+				sevenTime = sevenTime + Time.deltaTime;
 				if(sevenTime<1.5f)
 				{
 					if(time>=0.5f)
@@ -337,7 +338,7 @@ public class BossWeponSystem : MonoBehaviour
 				{
 						EnemyBuletControll Black3 = BossBulet.Spawn(transform.position);
 						Black3.tag = "BBB";
-						Black3.transform.eulerAngles = new Vector3(0,0,45);
+						Black3.transform.eulerAngles = new Vector3(0,0,-45);
 				}
 			}
 				else

@@ -36,7 +36,7 @@ public class BossTests
 		player.Wait(1);
 		Assert.True(boss.HP[12].ClipRect.width < 0.5f);
 
-		for (int i = 0; i < 600 && !BossControll.Die; i++) player.Click("Skill1");
+		for (int i = 0; i < 600 && boss.bossHP > 0; i++) player.Click("Skill1");
 		Assert.True(BossControll.Die);
 		HashSet<GameObject> coins = Coins();
 		player.Wait(1 / 60f);
@@ -103,15 +103,15 @@ public class BossTests
 
 	[Theory]
 	[InlineData(1, "right", 1300, "left:BBB middle:RBB right:BBB")]
-	[InlineData(2, "above", 1500, "left:RBB right:RBB")]
+	[InlineData(2, "above", 1500, "left:RBB rest right:RBB")]
 	[InlineData(3, "above", 1800, "guided middle:RBB")]
 	[InlineData(4, "above", 2500, "guided middle:three")]
 	[InlineData(5, "above", 2800, "guided left:RBB right:RBB")]
 	[InlineData(6, "above", 3000, "guided middle:BBB middle:RBB")]
-	[InlineData(7, "above", 3300, "guided left:BBB middle:BBB right:BBB")]
-	[InlineData(8, "above", 3500, "guided left:wan middle:BBB middle:square right:wan")]
+	[InlineData(7, "above", 3300, "guided left:BBB middle:BBB rest right:BBB")]
+	[InlineData(8, "above", 3500, "guided laser:off laser:on left:wan middle:BBB middle:square right:wan")]
 	[InlineData(9, "right", 4000, "left:BBB middle:RBB right:BBB")]
-	[InlineData(10, "above", 4000, "left:RBB right:RBB")]
+	[InlineData(10, "above", 4000, "left:RBB rest right:RBB")]
 	public void EachStagesBossArrivesAfterTheWarningAndFiresItsPattern(int stage, string entry, float health, string pattern)
 	{
 		// Skill1 clears the planes before they fire and counts no kill, so the level clock runs
@@ -141,9 +141,12 @@ public class BossTests
 		GameObject[] turrets = { boss.LeftWeponSystem, boss.MiddleWeponSystem, boss.RightWeponSystem };
 		HashSet<GameObject> shots = new HashSet<GameObject>();
 		SortedSet<string> seen = new SortedSet<string>();
-		for (int i = 0; i < 630; i++)
+		bool laser = false;
+		for (int i = 0, quiet = 0; i < 630; i++, quiet++)
 		{
 			player.Wait(1 / 60f);
+			if (quiet > 210 && !GameControll.GameOver) seen.Add("rest");
+			if (boss.BossLaser1.gameObject.activeSelf != laser) seen.Add((laser = !laser) ? "laser:on" : "laser:off");
 			foreach (GameObject shot in UnityEngine.Engine.objects)
 			{
 				string kind = shot.name == "BossBulet(Clone)" ? "guided" : shot.name == "threebulet(Clone)" ? "three" : shot.name == "Square(Clone)" ? "square"
@@ -151,6 +154,7 @@ public class BossTests
 				if (kind == null || !shot.activeInHierarchy || !shots.Add(shot)) continue;
 				GameObject turret = turrets.OrderBy(t => (t.transform.position - shot.transform.position).magnitude).First();
 				seen.Add(kind == "guided" ? kind : turret.tag + ":" + kind);
+				if (kind != "guided") quiet = 0;
 			}
 		}
 		Assert.Equal(pattern, string.Join(" ", seen));
