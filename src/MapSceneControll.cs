@@ -408,7 +408,12 @@ public class MapSceneControll : MonoBehaviour {
 	{
 	n=9;
 	GameControll.Pass=10;
-	// Unlike the other handlers, this one leaves the background sprites as they were last set.
+	BG.SetSprite("火山10");
+	BG1.SetSprite("火山11");
+	BG2.SetSprite("火山12");
+	HBG.SetSprite("火山10");
+	HBG1.SetSprite("火山11");
+	HBG2.SetSprite("火山12");
 	tk2dSlicedSprite Clone=GetChild(Pass[9],"map").Spawn(GetChild(Pass[9],"map").transform.position);
 	Clone.transform.parent=Pass[9].transform;
 	Clone.SortingOrder=11;

@@ -141,7 +141,9 @@ public class PropertySceneControll : MonoBehaviour
         }
 
 
+        Reward.OnClick -= Reward_Click;
         Reward.OnClick += Reward_Click;
+        Back.OnClick -= Back_Click;
         Back.OnClick += Back_Click;
         NumSkill1.text = PlayerPrefs.GetInt("Skill1").ToString();
         NumSkill2.text = PlayerPrefs.GetInt("Skill2").ToString();
@@ -156,16 +158,27 @@ public class PropertySceneControll : MonoBehaviour
         Skill2 = 0;
         Skill3 = 0;
         iTween.Init(Skill);
+        StartButton.OnClick -= StartButton_Click;
         StartButton.OnClick += StartButton_Click;
+        GetCold.OnClick -= GetCold_Click;
         GetCold.OnClick += GetCold_Click;
+        Close.OnClick -= Close_Click;
         Close.OnClick += Close_Click;
+        skill1.OnClick -= skill1_Click;
         skill1.OnClick += skill1_Click;
+        skill2.OnClick -= skill2_Click;
         skill2.OnClick += skill2_Click;
+        skill3.OnClick -= skill3_Click;
         skill3.OnClick += skill3_Click;
+        Get.OnClick -= Get_Click;
         Get.OnClick += Get_Click;
+        Close1.OnClick -= Close1_Click;
         Close1.OnClick += Close1_Click;
+        ManjiSure.OnClick -= ManJiSure_Click;
         ManjiSure.OnClick += ManJiSure_Click;
+        Clear.OnClick -= Clear_Click;
         Clear.OnClick += Clear_Click;
+        MiddleClear.OnClick -= MiddleClear_Click;
         MiddleClear.OnClick += MiddleClear_Click;
         SumNumGold.text = PlayerPrefs.GetInt("SumNumGold").ToString();
 
@@ -978,7 +991,7 @@ public class PropertySceneControll : MonoBehaviour
         {
             if (Input.GetMouseButtonUp(0))
             {
-                if (!IsIn(Clear.transform.position, Camera.main.ScreenToWorldPoint(Input.mousePosition)) ||
+                if (!IsIn(Clear.transform.position, Camera.main.ScreenToWorldPoint(Input.mousePosition)) &&
                     !IsIn(MiddleClear.transform.position, Camera.main.ScreenToWorldPoint(Input.mousePosition)))
                 {
                     TankUpToHigh.gameObject.SetActive(false);

@@ -34,9 +34,13 @@ public class ReWardControll : MonoBehaviour
 
 		void OnEnable ()
 		{
+				close.OnClick -= new System.Action (close_Click);
 				close.OnClick += new System.Action (close_Click);
+				close2.OnClick -= new System.Action (close2_Click);
 				close2.OnClick += new System.Action (close2_Click);
+				Sure.OnClick -= new System.Action (Sure_Click);
 				Sure.OnClick += new System.Action (Sure_Click);
+				NoSure.OnClick -= new System.Action (Nosure_Click);
 				NoSure.OnClick += new System.Action (Nosure_Click);
 				// Every time the panel opens, all buttons are re-enabled and the wheel is stopped.
 				StartChoujiang.enabled = true;

@@ -74,8 +74,8 @@ public static partial class Scene
 		p.Manji = Hide (Sprite (root, "Manji", 0, 0, 5, 3));
 		p.ManjiSure = Button (p.Manji.gameObject, "ManjiSure", 0, -0.8f);
 
-		// Update closes both unlock panels on any mouse-up that is not on Clear and MiddleClear at
-		// once: the two alike panels have their button on the same spot.
+		// Update closes both unlock panels on any mouse-up that is on neither Clear nor MiddleClear;
+		// the two alike panels have their button on the same spot.
 		p.TankUpToMiddle = Hide (Sprite (root, "TankUpToMiddle", 0, 0, 5, 3));
 		p.MiddleClear = Button (p.TankUpToMiddle.gameObject, "MiddleClear", 0, -0.8f);
 		p.TankUpToHigh = Hide (Sprite (root, "TankUpToHigh", 0, 0, 5, 3));

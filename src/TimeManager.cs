@@ -21,7 +21,7 @@ public class TimeManager : MonoBehaviour {
 		{	
 			yield return www;
 
-			if(www.text!=null){
+			if(!string.IsNullOrEmpty(www.text)){
 				SplitString(www);
 			}
 		}

@@ -47,18 +47,21 @@ public class MapTests
 		Assert.Equal(1, GameControll.Pass);
 		Assert.True(player.Find("BlackBG/StartButton").activeSelf);
 
-		player = Play.Start(("isFirst", 1), ("GamePass", 8));
-		player.Click("StartButton");
-		Assert.True(player.Click("Continue"));
-		player.Wait(0.5f);
-		Assert.True(player.Find("Map2").activeSelf);
-		Assert.False(player.Find("Map1").activeSelf);
-		Assert.Equal("怪物8", Sprite(player, "Boss"));
-		Assert.True(player.Click("StartButton"));
-		Assert.True(player.Find("PropertyScene").activeSelf);
-		Assert.False(player.Find("MapScene").activeSelf);
-		Assert.Equal(new[] { "火山10", "火山11", "火山12", "火山10", "火山11", "火山12" },
-			System.Array.ConvertAll(new[] { "BG", "BG1", "BG2", "HBG", "HBG1", "HBG2" }, bg => Sprite(player, bg)));
+		foreach ((int saved, string boss) in new[] { (8, "怪物8"), (10, "怪物2") })
+		{
+			player = Play.Start(("isFirst", 1), ("GamePass", saved));
+			player.Click("StartButton");
+			Assert.True(player.Click("Continue"));
+			player.Wait(0.5f);
+			Assert.True(player.Find("Map2").activeSelf);
+			Assert.False(player.Find("Map1").activeSelf);
+			Assert.Equal(boss, Sprite(player, "Boss"));
+			Assert.True(player.Click("StartButton"));
+			Assert.True(player.Find("PropertyScene").activeSelf);
+			Assert.False(player.Find("MapScene").activeSelf);
+			Assert.Equal(new[] { "火山10", "火山11", "火山12", "火山10", "火山11", "火山12" },
+				System.Array.ConvertAll(new[] { "BG", "BG1", "BG2", "HBG", "HBG1", "HBG2" }, bg => Sprite(player, bg)));
+		}
 	}
 
 	[Fact]

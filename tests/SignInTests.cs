@@ -66,5 +66,6 @@ public class SignInTests
 		if (expected == 0) signed = new[] { now.Year, now.Month, now.Day };
 		Assert.Equal(signed, new[] { PlayerPrefs.GetInt("signedYear"), PlayerPrefs.GetInt("signedMonth"), PlayerPrefs.GetInt("signedDay") });
 		if (!time) Assert.Contains("failed", Play.Log.ToString());
+		if (!time) Assert.DoesNotContain("Exception", Play.Log.ToString());
 	}
 }

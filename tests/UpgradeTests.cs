@@ -148,6 +148,8 @@ public class UpgradeTests
 	public void TheSkillShopAndTheGoldShopAskForPurchasesAndShowTheSavedCounts()
 	{
 		Player player = Open(("SumNumGold", 1234), ("Skill1", 2), ("Skill2", 3), ("Skill3", 4));
+		Assert.True(player.Click("StartButton"));
+		Assert.True(player.Click("WeponSystem"));
 		Assert.Equal("1234", Text(player, "SumNumGold"));
 		for (int i = 1; i <= 3; i++)
 		{
