@@ -47,6 +47,7 @@ public class BuletControll : MonoBehaviour
             this.GetComponent<tk2dSprite>().scale=new Vector3(0.8f,0.8f,1f);
         }
         IsDie=false;
+        GetComponent<PolygonCollider2D>().enabled = true;
         Bombulet=this.GetComponent<tk2dSpriteAnimator>();
         // With a shot count of 5, the five bullets of a volley take slots n%5 = 0 to 4, which
         // gives offsets of 0, +5, -5, -15 and +15 degrees.

@@ -200,6 +200,7 @@ public class EnemyBuletControll : MonoBehaviour
 		}
 			iTween.RotateTo(gameObject,iTween.Hash("z",Angle,"time",0.3f,"islocal",true));
 		yield return new WaitForSeconds(0.3f);
+		if(IsDie) yield break;
 		IsRoate = true;
 		Speed = 4;
 

@@ -144,7 +144,7 @@ public class EnemyControll : MonoBehaviour {
 				GetComponent<PolygonCollider2D>().enabled = false;
 				MainGameControll.DiePlane ++;
 				iTween.ScaleFrom(doubleHit.gameObject,iTween.Hash("x",1.3f,"y",1.3f,"time",0.2f));
-				Pretab.Spawn(new Vector3(transform.position.x,transform.position.y,transform.position.x));
+				Pretab.Spawn(new Vector3(transform.position.x,transform.position.y,transform.position.z));
 				// Only kills outside rapid-kill count toward the streak.
 				if(!GameControll.RaipidKill)
 				{
@@ -173,7 +173,7 @@ public class EnemyControll : MonoBehaviour {
 			GetComponent<PolygonCollider2D>().enabled = false;
 			MainGameControll.DiePlane ++;
 			iTween.ScaleFrom(doubleHit.gameObject,iTween.Hash("x",1.3f,"y",1.3f,"time",0.2f));
-			Pretab.Spawn(new Vector3(transform.position.x,transform.position.y,transform.position.x));
+			Pretab.Spawn(new Vector3(transform.position.x,transform.position.y,transform.position.z));
 			if(!GameControll.RaipidKill)
 			{
 				GameControll.NumDie ++;
@@ -203,7 +203,7 @@ public class EnemyControll : MonoBehaviour {
 			Speed = 0;
 			GetComponent<PolygonCollider2D>().enabled = false;
 			MainGameControll.DiePlane++;
-			Pretab.Spawn (new Vector3(transform.position.x,transform.position.y,transform.position.x));
+			Pretab.Spawn (new Vector3(transform.position.x,transform.position.y,transform.position.z));
 		}		
 	}
 	/// <summary>

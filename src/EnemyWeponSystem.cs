@@ -3,10 +3,9 @@ using UnityEngine;
 public class EnemyWeponSystem : MonoBehaviour {
 	public EnemyBuletControll Pretab;
 	public float time;
-	public static bool IsFire = false;
+	public bool IsFire = false;
 	/// <summary>
-	/// IsFire is static and shared by all planes, so the roll made by the most recently enabled
-	/// plane decides firing for every plane. Only a roll of 1 out of 0–5 turns firing on.
+	/// Each plane rolls for itself when enabled. Only a roll of 1 out of 0–5 turns its firing on.
 	/// </summary>
 	void OnEnable()
 	{

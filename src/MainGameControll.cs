@@ -117,19 +117,28 @@ public class MainGameControll : MonoBehaviour {
 		//暂停开始为假
 		IsMainGamePause = false;
 		//技能放开按钮开始
+		this.WeponSystem.OnClick -= WeponSystem_Click;
 		this.WeponSystem.OnClick += WeponSystem_Click;
 		//死亡飞机为0
 		DiePlane = 0;
 		//技能按钮
+		Skill1.OnClick -= Skill1_Click;
 		Skill1.OnClick += Skill1_Click;
+		Skill2.OnClick -= Skill2_Click;
 		Skill2.OnClick += Skill2_Click;
+		Skill3.OnClick -= Skill3_Click;
 		Skill3.OnClick += Skill3_Click;
 
+		Sure.OnClick -= Sure_Click;
 		Sure.OnClick += Sure_Click;
+		Close.OnClick -= Close_Click;
 		Close.OnClick += Close_Click;
 		//暂停击按键开始
+		Pause.OnClick -= Pause_Click;
 		Pause.OnClick += Pause_Click;
+		BackGame.OnClick -= BackGame_Click;
 		BackGame.OnClick += BackGame_Click;
+		BackTitle.OnClick -= BackTitle_Click;
 		BackTitle.OnClick += BackTitle_Click;
 	
 		// Only the chosen tank is shown and slid to x = 0 over 1 s; if no kind matches, none are
@@ -366,7 +375,8 @@ public class MainGameControll : MonoBehaviour {
 		Lighting3.gameObject.SetActive(true);
 		Lighting4.gameObject.SetActive(true);
 		Lighting5.gameObject.SetActive(true);
-		// Skill 2 stays locked for the 2.5 s the lightning is shown, so it cannot be stacked.
+		// Skill 2 stays locked for the 2.5 s the lightning is shown, so it cannot be stacked, and
+		// then until the game is no longer paused.
 		Skill2.enabled = false;
 		yield return new WaitForSeconds(2.5f);
 		Lighting1.gameObject.SetActive(false);
@@ -374,6 +384,7 @@ public class MainGameControll : MonoBehaviour {
 		Lighting3.gameObject.SetActive(false);
 		Lighting4.gameObject.SetActive(false);
 		Lighting5.gameObject.SetActive(false);
+		while(IsMainGamePause) yield return null;
 		Skill2.enabled = true;
 	}
 
@@ -383,6 +394,7 @@ public class MainGameControll : MonoBehaviour {
 		Skill1.enabled = false;
 		yield return new WaitForSeconds(0.3f);
 		DiegameObject.gameObject.SetActive(false);
+		while(IsMainGamePause) yield return null;
 		Skill1.enabled = true;
 	}
 	IEnumerator BomControll()
@@ -403,6 +415,7 @@ public class MainGameControll : MonoBehaviour {
 		yield return new WaitForSeconds(0.7f);
 		
 		Bom.gameObject.SetActive(false);
+		while(IsMainGamePause) yield return null;
 		Skill3.enabled = true;
 	}
 	

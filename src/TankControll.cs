@@ -124,14 +124,17 @@ public class TankControll : MonoBehaviour
         NumHP = 100;
         time = 0;
         this.transform.position = new Vector3(Camara.BGleft, Camara.BGbottom + 0.7f, 0);
-        // These handlers are added each time the object is enabled and never removed here.
-        // Enabling the tank twice attaches a second copy of each handler, so one click would run
-        // it twice.
+        // Each handler is removed before it is added, so enabling the tank again leaves one copy.
+        Sure.OnClick -= Sure_Click;
         Sure.OnClick += Sure_Click;
+        Close.OnClick -= Close_Click;
         Close.OnClick += Close_Click;
      
+        Quit.OnClick -= Quit_Click;
         Quit.OnClick += Quit_Click;
+        TankUp.OnClick -= TankUp_Click;
         TankUp.OnClick += TankUp_Click;
+        Continue.OnClick -= Continue_Click;
         Continue.OnClick += Continue_Click;
         this.transform.position = new Vector3(Camara.BGleft,Camara.BGbottom+0.7f,0);
     }

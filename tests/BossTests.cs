@@ -71,7 +71,7 @@ public class BossTests
 	[InlineData("Quit")]
 	public void AtNoHealthTheLossScreenOffersAnUnpaidReviveThenTheFailPanelWithTheRunsGoldAndItsWayOut(string way)
 	{
-		Player player = Battle(10, 0, 1, ("isFirst", 1), ("GamePass", 10), ("LowTankShot", 7), ("SumNumGold", 5000));
+		Player player = Battle(10, 0, 1, ("isFirst", 1), ("GamePass", 10), ("LowTankShot", 7), ("SumNumGold", 5000), ("Skill1", 5));
 		for (int i = 0; i < 200 && !player.Find("FailBG").activeInHierarchy; i++) player.Wait(0.5f);
 		Assert.True(TankControll.NumHP <= 0);
 		Assert.Equal("LossGameOverMusic", Music(player));
@@ -92,6 +92,8 @@ public class BossTests
 			Assert.True(player.Click("StartButton"));
 			Assert.Equal(100f, TankControll.NumHP);
 			Assert.Equal(0f, GameControll.time);
+			Assert.True(player.Click("Skill1"));
+			Assert.Equal(4, PlayerPrefs.GetInt("Skill1"));
 			Assert.True(player.Click("Pause"));
 		}
 		else
