@@ -53,7 +53,7 @@ public class BackgroundMusicController : MonoBehaviour {
 		// one already exists.
 		if(audioSrc == null)
 		{
-			audioSrc= gameObject.AddComponent<AudioSource>() as AudioSource;
+			audioSrc= gameObject.AddComponent<AudioSource>();
 			audioSrc.playOnAwake = false;
 			audioSrc.loop = true;
 			

@@ -198,20 +198,20 @@ public class PropertySceneControll : MonoBehaviour
     {
         iTween.MoveTo(TankeChoose.gameObject, iTween.Hash("x", 0f, "time", 0.3f, "islocal", true, "easeType", iTween.EaseType.easeOutBack));
         yield return new WaitForSeconds(0.3f);
-        iTween.MoveTo(Shot.gameObject, iTween.Hash("x", (float)-1.5, "time", 0.2f, "islocal", true, "easeType", iTween.EaseType.easeOutBack));
+        iTween.MoveTo(Shot.gameObject, iTween.Hash("x", -1.5f, "time", 0.2f, "islocal", true, "easeType", iTween.EaseType.easeOutBack));
         yield return new WaitForSeconds(0.2f);
-        iTween.MoveTo(Guided.gameObject, iTween.Hash("x", (float)-1.5, "time", 0.2f, "islocal", true, "easeType", iTween.EaseType.easeOutBack));
+        iTween.MoveTo(Guided.gameObject, iTween.Hash("x", -1.5f, "time", 0.2f, "islocal", true, "easeType", iTween.EaseType.easeOutBack));
         yield return new WaitForSeconds(0.2f);
-        iTween.MoveTo(Light.gameObject, iTween.Hash("x", (float)-1.5, "time", 0.2f, "islocal", true, "easeType", iTween.EaseType.easeOutBack));
+        iTween.MoveTo(Light.gameObject, iTween.Hash("x", -1.5f, "time", 0.2f, "islocal", true, "easeType", iTween.EaseType.easeOutBack));
         yield return new WaitForSeconds(0.2f);
-        iTween.MoveTo(StartButton.gameObject, iTween.Hash("x", (float)-1.5, "time", 0.2f, "islocal", true, "easeType", iTween.EaseType.easeOutBack));
+        iTween.MoveTo(StartButton.gameObject, iTween.Hash("x", -1.5f, "time", 0.2f, "islocal", true, "easeType", iTween.EaseType.easeOutBack));
         yield return new WaitForSeconds(0.2f);
     }
     private IEnumerator MiddleControll()
     {
-        iTween.MoveTo(LevelUp.gameObject, iTween.Hash("y", (float)-1.6, "time", 0.3f, "islocal", true, "easeType", iTween.EaseType.easeOutBack));
+        iTween.MoveTo(LevelUp.gameObject, iTween.Hash("y", -1.6f, "time", 0.3f, "islocal", true, "easeType", iTween.EaseType.easeOutBack));
         yield return new WaitForSeconds(0.3f);
-        iTween.MoveTo(Skill.gameObject, iTween.Hash("y", (float)-0.4, "time", 0.3f, "islocal", true, "easeType", iTween.EaseType.easeOutBack));
+        iTween.MoveTo(Skill.gameObject, iTween.Hash("y", -0.4f, "time", 0.3f, "islocal", true, "easeType", iTween.EaseType.easeOutBack));
         yield return new WaitForSeconds(0.3f);
         iTween.MoveTo(GetCold.gameObject, iTween.Hash("y", 1f, "time", 0.3f, "islocal", true, "easeType", iTween.EaseType.easeOutBack));
 

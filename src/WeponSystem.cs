@@ -12,7 +12,7 @@ public class WeponSystem : MonoBehaviour {
 
 	void Start () {
 		// The pool must exist before the first Spawn call in Update, so it is created here.
-		ObjectPoolExtensions.CreatePool<BuletControll>(Pretab);
+		Pretab.CreatePool();
 		time = 0.0f;
 	}
 	
