@@ -549,9 +549,9 @@ public class BossControll :  MonoBehaviour {
 	/// Depth-first search over this transform and all descendants, including inactive ones. Returns
 	/// the first match by name, or null when no child has that name.
 	/// </summary>
-	Transform GetChild(Transform  Check, string name)  
+	Transform GetChild(Transform  root, string name)  
 	{  
-		foreach (Transform Child in Check.GetComponentsInChildren<Transform>(true))  
+		foreach (Transform Child in root.GetComponentsInChildren<Transform>(true))  
 		{  
 			if(Child.name == name) 
 			{  

@@ -271,9 +271,9 @@ public class BuletControll : MonoBehaviour
     /// inactive ones, and the root itself. It returns the first name match in hierarchy order or
     /// null.
     /// </summary>
-    Transform GetChild(Transform Check, string name)
+    Transform GetChild(Transform root, string name)
     {
-        foreach (Transform child in Check.GetComponentsInChildren<Transform>(true))
+        foreach (Transform child in root.GetComponentsInChildren<Transform>(true))
         {
             if (child.name == name)
             {

@@ -433,13 +433,13 @@ public class MainGameControll : MonoBehaviour {
 		
 	}
 	//设置按钮关闭
-	void SetActive(bool la)
+	void SetActive(bool active)
 	{
-		Skill1.enabled = la;
-		Skill2.enabled = la;
-		Skill3.enabled = la;
+		Skill1.enabled = active;
+		Skill2.enabled = active;
+		Skill3.enabled = active;
 	
-		Pause.enabled = la;
-		WeponSystem.enabled = la;
+		Pause.enabled = active;
+		WeponSystem.enabled = active;
 	}
 }

@@ -662,29 +662,29 @@ public class PropertySceneControll : MonoBehaviour
         Manji.gameObject.SetActive(false);
         SetActive(true);
     }
-    void SetActive(bool la)
+    void SetActive(bool active)
     {
-        StartButton.enabled = la;
-        StartButton.GetComponent<BoxCollider>().gameObject.SetActive(la);
-        Guided.enabled = la;
-        Light.enabled = la;
-        Shot.enabled = la;
-        GetCold.enabled = la;
-        Level1Tank.GetComponent<tk2dUIItem>().enabled = la;
-        Level2Tank.GetComponent<tk2dUIItem>().enabled = la;
-        Level3Tank.GetComponent<tk2dUIItem>().enabled = la;
-        skill1.enabled = la;
-        skill1.GetComponent<BoxCollider>().enabled = la;
-        skill2.enabled = la;
-        skill2.GetComponent<BoxCollider>().enabled = la;
-        skill3.enabled = la;
-        skill3.GetComponent<BoxCollider>().enabled = la;
-        Reward.enabled = la;
-        Reward.GetComponent<BoxCollider>().enabled = la;
+        StartButton.enabled = active;
+        StartButton.GetComponent<BoxCollider>().gameObject.SetActive(active);
+        Guided.enabled = active;
+        Light.enabled = active;
+        Shot.enabled = active;
+        GetCold.enabled = active;
+        Level1Tank.GetComponent<tk2dUIItem>().enabled = active;
+        Level2Tank.GetComponent<tk2dUIItem>().enabled = active;
+        Level3Tank.GetComponent<tk2dUIItem>().enabled = active;
+        skill1.enabled = active;
+        skill1.GetComponent<BoxCollider>().enabled = active;
+        skill2.enabled = active;
+        skill2.GetComponent<BoxCollider>().enabled = active;
+        skill3.enabled = active;
+        skill3.GetComponent<BoxCollider>().enabled = active;
+        Reward.enabled = active;
+        Reward.GetComponent<BoxCollider>().enabled = active;
 
-        Shot.GetComponent<BoxCollider>().enabled = la;
-        Guided.GetComponent<BoxCollider>().enabled = la;
-        Light.GetComponent<BoxCollider>().enabled = la;
+        Shot.GetComponent<BoxCollider>().enabled = active;
+        Guided.GetComponent<BoxCollider>().enabled = active;
+        Light.GetComponent<BoxCollider>().enabled = active;
 
     }
     void TextControll()
@@ -975,10 +975,10 @@ public class PropertySceneControll : MonoBehaviour
 
 
     }
-    private bool IsIn(Vector3 X, Vector3 Y)
+    private bool IsIn(Vector3 center, Vector3 point)
     {
 
-        if (Mathf.Abs(Y.y - X.y) < 0.5 && Mathf.Abs(Y.x - X.x) < 1)
+        if (Mathf.Abs(point.y - center.y) < 0.5 && Mathf.Abs(point.x - center.x) < 1)
             return true;
 
 

@@ -172,11 +172,11 @@ public class ReWardControll : MonoBehaviour
 		/// Locks or unlocks only the three main buttons; the purchase and close buttons are not
 		/// changed.
 		/// </summary>
-		void SetActive (bool la)
+		void SetActive (bool active)
 		{
-				StartChoujiang.enabled = la;
-				chaozhilibao.enabled = la;
-				dianjihuode.enabled = la;
+				StartChoujiang.enabled = active;
+				chaozhilibao.enabled = active;
+				dianjihuode.enabled = active;
 		}
 
 		void Nosure_Click ()

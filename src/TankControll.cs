@@ -402,11 +402,11 @@ public class TankControll : MonoBehaviour
         // static, which survives the scene change.
         GameControll.IsContinue = true;
 }
-    private Transform GetChild(Transform Check, string name)
+    private Transform GetChild(Transform root, string name)
   {
-      // GetComponentsInChildren includes Check itself and returns the first match by name. It
+      // GetComponentsInChildren includes root itself and returns the first match by name. It
       // returns null if nothing matches.
-      foreach (Transform ChildTransform in Check.GetComponentsInChildren<Transform>())
+      foreach (Transform ChildTransform in root.GetComponentsInChildren<Transform>())
       {
           if (ChildTransform.name == name)
           {
@@ -419,7 +419,7 @@ public class TankControll : MonoBehaviour
       }
       return null;
   }
-    tk2dStaticSpriteBatcher GetChild2(GameObject gameobject, string name)
+    tk2dStaticSpriteBatcher GetChildBatcher(GameObject gameobject, string name)
     {
         // Passing true also searches inactive children, because these objects may be hidden when
         // the lookup happens.
@@ -463,7 +463,7 @@ public class TankControll : MonoBehaviour
             Skill3.enabled = true;
             NumHP = 100;
     }
-    tk2dSprite GetChildSprite2(tk2dSprite Parent, string ChildName)
+    tk2dSprite GetActiveChildSprite(tk2dSprite Parent, string ChildName)
     {
         // Inactive children are skipped here. If a child named "tou" is hidden, null comes back
         // and the caller's GetComponent would fail.
@@ -527,20 +527,20 @@ public class TankControll : MonoBehaviour
                   // Laser width follows the Light level: 0.3, 0.6 or 1 for levels 1–3. The beam
                   // keeps a height of 4 and its "tou" child is scaled to the same width.
                   Lasser.GetComponent<tk2dSprite>().scale = new Vector3(0.3f, 4f, 1f);
-                  GetChildSprite2(Lasser, "tou").GetComponent<tk2dSprite>().scale =new Vector3(0.3f, 1f, 1f);
+                  GetActiveChildSprite(Lasser, "tou").GetComponent<tk2dSprite>().scale =new Vector3(0.3f, 1f, 1f);
 
               }
               else if (PropertySceneControll.tank.Light == 2)
               {
                   Lasser.gameObject.SetActive(true);
                   Lasser.GetComponent<tk2dSprite>().scale = new Vector3(0.6f, 4f, 1f);
-                  GetChildSprite2(Lasser, "tou").GetComponent<tk2dSprite>().scale = new Vector3(0.6f, 1f, 1f);
+                  GetActiveChildSprite(Lasser, "tou").GetComponent<tk2dSprite>().scale = new Vector3(0.6f, 1f, 1f);
               }
               else if (PropertySceneControll.tank.Light == 3)
               {
                   Lasser.gameObject.SetActive(true);
                   Lasser.GetComponent<tk2dSprite>().scale = new Vector3(1f, 4f, 1f);
-                  GetChildSprite2(Lasser, "tou").GetComponent<tk2dSprite>().scale =new Vector3(1f, 1f, 1f);
+                  GetActiveChildSprite(Lasser, "tou").GetComponent<tk2dSprite>().scale =new Vector3(1f, 1f, 1f);
               }
             }
         else if (PropertySceneControll.tank.kindtank == PropertySceneControll.KindTank.MiddleTank)
@@ -590,20 +590,20 @@ public class TankControll : MonoBehaviour
 
                 Lasser.gameObject.SetActive(true);
                 Lasser.GetComponent<tk2dSprite>().scale = new Vector3(0.3f, 4f, 1f);
-                GetChildSprite2(Lasser, "tou").GetComponent<tk2dSprite>().scale = new Vector3(0.3f, 1f, 1f);
+                GetActiveChildSprite(Lasser, "tou").GetComponent<tk2dSprite>().scale = new Vector3(0.3f, 1f, 1f);
 
             }
             else if (PropertySceneControll.tank.Light == 2)
             {
                 Lasser.gameObject.SetActive(true);
                 Lasser.GetComponent<tk2dSprite>().scale = new Vector3(0.6f, 4f, 1f);
-                GetChildSprite2(Lasser, "tou").GetComponent<tk2dSprite>().scale = new Vector3(0.6f, 1f, 1f);
+                GetActiveChildSprite(Lasser, "tou").GetComponent<tk2dSprite>().scale = new Vector3(0.6f, 1f, 1f);
             }
             else if (PropertySceneControll.tank.Light == 3)
             {
                 Lasser.gameObject.SetActive(true);
                 Lasser.GetComponent<tk2dSprite>().scale = new Vector3(1f, 4f, 1f);
-                GetChildSprite2(Lasser, "tou").GetComponent<tk2dSprite>().scale = new Vector3(1f, 1f, 1f);
+                GetActiveChildSprite(Lasser, "tou").GetComponent<tk2dSprite>().scale = new Vector3(1f, 1f, 1f);
             }
         }
         else if (PropertySceneControll.tank.kindtank == PropertySceneControll.KindTank.HighTank)
@@ -621,8 +621,8 @@ public class TankControll : MonoBehaviour
                 Lasser1.gameObject.SetActive(true);
                 Lasser.GetComponent<tk2dSprite>().scale = new Vector3(0.3f, 4f, 1f);
                 Lasser1.GetComponent<tk2dSprite>().scale = new Vector3(0.3f, 4f, 1f);
-                GetChildSprite2(Lasser, "tou").GetComponent<tk2dSprite>().scale = new Vector3(0.3f, 1f, 1f);
-                GetChildSprite2(Lasser1, "tou").GetComponent<tk2dSprite>().scale = new Vector3(0.3f, 1f, 1f);
+                GetActiveChildSprite(Lasser, "tou").GetComponent<tk2dSprite>().scale = new Vector3(0.3f, 1f, 1f);
+                GetActiveChildSprite(Lasser1, "tou").GetComponent<tk2dSprite>().scale = new Vector3(0.3f, 1f, 1f);
 
             }
             else if (PropertySceneControll.tank.Light == 2)
@@ -631,8 +631,8 @@ public class TankControll : MonoBehaviour
                 Lasser1.gameObject.SetActive(true);
                 Lasser.GetComponent<tk2dSprite>().scale = new Vector3(0.6f, 4f, 1f);
                 Lasser1.GetComponent<tk2dSprite>().scale = new Vector3(0.6f, 4f, 1f);
-                GetChildSprite2(Lasser, "tou").GetComponent<tk2dSprite>().scale = new Vector3(0.6f, 1f, 1f);
-                GetChildSprite2(Lasser1, "tou").GetComponent<tk2dSprite>().scale = new Vector3(0.6f, 1f, 1f);
+                GetActiveChildSprite(Lasser, "tou").GetComponent<tk2dSprite>().scale = new Vector3(0.6f, 1f, 1f);
+                GetActiveChildSprite(Lasser1, "tou").GetComponent<tk2dSprite>().scale = new Vector3(0.6f, 1f, 1f);
             }
             else if (PropertySceneControll.tank.Light == 3)
             {
@@ -640,8 +640,8 @@ public class TankControll : MonoBehaviour
                 Lasser1.gameObject.SetActive(true);
                 Lasser.GetComponent<tk2dSprite>().scale = new Vector3(1f, 4f, 1f);
                 Lasser1.GetComponent<tk2dSprite>().scale = new Vector3(1f, 4f, 1f);
-                GetChildSprite2(Lasser, "tou").GetComponent<tk2dSprite>().scale = new Vector3(1f, 1f, 1f);
-                GetChildSprite2(Lasser1, "tou").GetComponent<tk2dSprite>().scale = new Vector3(1f, 1f, 1f);
+                GetActiveChildSprite(Lasser, "tou").GetComponent<tk2dSprite>().scale = new Vector3(1f, 1f, 1f);
+                GetActiveChildSprite(Lasser1, "tou").GetComponent<tk2dSprite>().scale = new Vector3(1f, 1f, 1f);
             }
         }
     }
