@@ -85,8 +85,8 @@ public class BackgroundMusicController : MonoBehaviour {
 	
 	public void ChangePositionAndLoud()
 	{
-		GameObject gb = GameObject.FindGameObjectWithTag("MainCamera");
-		gameObject.transform.position = gb.transform.position;
+		GameObject mainCamera = GameObject.FindGameObjectWithTag("MainCamera");
+		gameObject.transform.position = mainCamera.transform.position;
 		if(PlayerPrefsController.Instance.bgMusicState == AudioState.turnOn)
 		{
 			if(Application.loadedLevelName == "GameScene")
@@ -103,8 +103,8 @@ public class BackgroundMusicController : MonoBehaviour {
 	
 	public void ChangePosition()
 	{
-		GameObject gb = GameObject.FindGameObjectWithTag("MainCamera");
-		gameObject.transform.position = gb.transform.position;
+		GameObject mainCamera = GameObject.FindGameObjectWithTag("MainCamera");
+		gameObject.transform.position = mainCamera.transform.position;
 	}
 	
 

@@ -236,19 +236,19 @@ public class BossWeponSystem : MonoBehaviour
 		{
 			if((this.tag=="left" || this.tag == "right"))
 			{
-					EnemyBuletControll A1 = BossBulet.Spawn(transform.position);
-					A1.tag = "RBB";
+					EnemyBuletControll bullet = BossBulet.Spawn(transform.position);
+					bullet.tag = "RBB";
 				// The random spread leans toward the tank's side: 0..59 degrees when the tank is
 				// to the right, -60..-1 when it is to the left.
 				if(transform.position.x <= Tank.position.x)
 				{
-						int num1 = Random.Range(0,60);
-						A1.transform.eulerAngles = new Vector3(0,0,num1+0.5f);
+						int spreadAngle = Random.Range(0,60);
+						bullet.transform.eulerAngles = new Vector3(0,0,spreadAngle+0.5f);
 				}
 				else if(transform.position.x > Tank.position.x)
 				{
-						int num1 = Random.Range(-60,0);
-						A1.transform.eulerAngles = new Vector3(0,0,num1+0.5f);
+						int spreadAngle = Random.Range(-60,0);
+						bullet.transform.eulerAngles = new Vector3(0,0,spreadAngle+0.5f);
 				}
 			}
 		}
@@ -256,8 +256,8 @@ public class BossWeponSystem : MonoBehaviour
 		{
 			if((this.tag=="middle"))
 			{
-					int num01= Random.Range(0,2);
-					if(num01==0)
+					int volley= Random.Range(0,2);
+					if(volley==0)
 					{
 				EnemyBuletControll Yellow1 = BossBulet.Spawn(transform.position);
 						Yellow1.tag = "RBB";
@@ -284,7 +284,7 @@ public class BossWeponSystem : MonoBehaviour
 						Yellow2.transform.eulerAngles = new Vector3(0,0,angle-9);
 					Yellow3.transform.eulerAngles = new Vector3(0,0,angle+9);
 					}
-					else if(num01==1)
+					else if(volley==1)
 					{
 				EnemyBuletControll Black1 = BossBulet.Spawn(transform.position);
 						Black1.tag = "BBB";
@@ -355,25 +355,25 @@ public class BossWeponSystem : MonoBehaviour
 					{
 						n = n + 1;
 						// Spawned 1 unit above the turret.
-						EnemyBuletControll Euler = BossBulet.Spawn(new Vector3(transform.position.x,transform.position.y+1.0f,transform.position.z));
-						Euler.tag = "BBB";
+						EnemyBuletControll bullet = BossBulet.Spawn(new Vector3(transform.position.x,transform.position.y+1.0f,transform.position.z));
+						bullet.tag = "BBB";
 						// Cycles aimed, -90, -180, -270. When n%5 is 0 no rotation is set, so
 						// every fifth bullet keeps its spawned orientation.
 						if(n%5==1)
 						{
-							Euler.transform.eulerAngles = new Vector3(0,0,GetAngle(Euler.transform));
+							bullet.transform.eulerAngles = new Vector3(0,0,GetAngle(bullet.transform));
 						}
 						else if(n%5==2)
 						{
-							Euler.transform.eulerAngles = new Vector3(0,0,GetAngle(Euler.transform)-90);
+							bullet.transform.eulerAngles = new Vector3(0,0,GetAngle(bullet.transform)-90);
 						}
 						else if(n%5==3)
 						{
-							Euler.transform.eulerAngles = new Vector3(0,0,GetAngle(Euler.transform)-180);
+							bullet.transform.eulerAngles = new Vector3(0,0,GetAngle(bullet.transform)-180);
 						}
 						else if(n%5==4)
 						{
-							Euler.transform.eulerAngles = new Vector3(0,0,GetAngle(Euler.transform)-270);
+							bullet.transform.eulerAngles = new Vector3(0,0,GetAngle(bullet.transform)-270);
 						}
 					}
 				}

@@ -52,37 +52,37 @@ public class EnemyManger : MonoBehaviour {
 		{
 			// Side and plane type are each picked uniformly. Height is one of 0.0 to 2.7 in steps
 			// of 0.1, because Random.Range on ints excludes the upper bound.
-			int i = Random.Range(0,2);
-			if(i == 0)
+			int side = Random.Range(0,2);
+			if(side == 0)
 			{
-				int a = Random.Range(0,4);
-				if(a == 0)
+				int kind = Random.Range(0,4);
+				if(kind == 0)
 				{
 					// Planes appear one unit outside the edge so that they fly in from off-screen.
 					EnemyPretab.Spawn(new Vector3(Camara.BGleft - 1,Random.Range(0,28)/10f,0)).tag = "helicopter";//左边出现的右边方向的飞机
-				}else if(a == 1)
+				}else if(kind == 1)
 				{
 					EnemyPretab.Spawn(new Vector3(Camara.BGleft - 1,Random.Range(0,28)/10f,0)).tag = "fighterplane";//左边出现的右边方向的飞机
-				}else if(a == 2)
+				}else if(kind == 2)
 				{
 					EnemyPretab.Spawn(new Vector3(Camara.BGleft - 1,Random.Range(0,28)/10f,0)).tag = "BallPlane";//左边出现的右边方向的飞机
-				}else if(a == 3)
+				}else if(kind == 3)
 				{
 					EnemyPretab.Spawn(new Vector3(Camara.BGleft - 1,Random.Range(0,28)/10f,0)).tag = "redPlane";//左边出现的右边方向的飞机
 				}
-			}else if(i == 1)
+			}else if(side == 1)
 			{
-				int a = Random.Range(0,4);
-				if(a == 0)
+				int kind = Random.Range(0,4);
+				if(kind == 0)
 				{
 					EnemyPretab.Spawn(new Vector3(Camara.BGright +1,Random.Range(0,28)/10f,0)).tag = "helicopter";//右边出现的左边方向的飞机
-				}else if(a == 1)
+				}else if(kind == 1)
 				{
 					EnemyPretab.Spawn(new Vector3(Camara.BGright +1,Random.Range(0,28)/10f,0)).tag = "fighterplane";//右边出现的左边方向的飞机
-				}else if(a == 2)
+				}else if(kind == 2)
 				{
 					EnemyPretab.Spawn(new Vector3(Camara.BGright +1,Random.Range(0,28)/10f,0)).tag = "BallPlane";//右边出现的左边方向的飞机
-				}else if(a == 3)
+				}else if(kind == 3)
 				{
 					EnemyPretab.Spawn(new Vector3(Camara.BGright + 1,Random.Range(0,28)/10f,0)).tag = "redPlane";//右边出现的左边方向的飞机
 				}

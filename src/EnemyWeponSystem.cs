@@ -10,23 +10,23 @@ public class EnemyWeponSystem : MonoBehaviour {
 	void OnEnable()
 	{
 		Pretab.CreatePool();
-		int i = Random.Range (0,6);
-		if(i == 0)
+		int roll = Random.Range (0,6);
+		if(roll == 0)
 		{
 			IsFire = false;
-		}else if(i == 1)
+		}else if(roll == 1)
 		{
 			IsFire = true;
-		}else if(i == 2)
+		}else if(roll == 2)
 		{
 			IsFire = false;
-		}else if(i == 3)
+		}else if(roll == 3)
 		{
 			IsFire = false;
-		}else if(i == 4)
+		}else if(roll == 4)
 		{
 			IsFire = false;
-		}else if(i == 5)
+		}else if(roll == 5)
 		{
 			IsFire = false;
 		}

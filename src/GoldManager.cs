@@ -28,9 +28,9 @@ public class GoldManager : MonoBehaviour {
 		{
 			// Integer division gives whole offsets from -5 to 4, so the 20 coins land on a grid
 			// around the manager.
-			int a = Random.Range(-50,50)/10;
-			int b = Random.Range(-50,50)/10;
-			GoldPretab.Spawn(new Vector3(transform.position.x + a,transform.position.y + b,transform.position.z));
+			int offsetX = Random.Range(-50,50)/10;
+			int offsetY = Random.Range(-50,50)/10;
+			GoldPretab.Spawn(new Vector3(transform.position.x + offsetX,transform.position.y + offsetY,transform.position.z));
 		}
 	}
 }

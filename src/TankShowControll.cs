@@ -193,22 +193,22 @@ public class TankShowControll : MonoBehaviour
     /// </summary>
     void CreateShowBulet()
     {
-        int l=0;
+        int shotLevel=0;
         // Uses the tank kind chosen on the property screen rather than the name of this object, so
         // the volley follows the selected tank.
         if (PropertySceneControll.tank.kindtank == PropertySceneControll.KindTank.LowTank)
         {
-            l = PlayerPrefs.GetInt("LowTankShot");
+            shotLevel = PlayerPrefs.GetInt("LowTankShot");
         }
         else if (PropertySceneControll.tank.kindtank == PropertySceneControll.KindTank.MiddleTank)
         {
-            l = PlayerPrefs.GetInt("MiddleTankShot");
+            shotLevel = PlayerPrefs.GetInt("MiddleTankShot");
         }
         else if (PropertySceneControll.tank.kindtank == PropertySceneControll.KindTank.HighTank)
         {
-            l = PlayerPrefs.GetInt("HighTankShot");
+            shotLevel = PlayerPrefs.GetInt("HighTankShot");
         }
-        switch (l)
+        switch (shotLevel)
         {
             default:
                 break;

@@ -32,16 +32,16 @@ public class TimeManager : MonoBehaviour {
 	{
 		// Expects text of the form key=value, with at least ten digits after the first '='.
 		// Otherwise indexing or Substring throws.
-		string[] stringTemp = www.text.Split(new Char[1]{'='});
-		Debug.Log (stringTemp[1])	;	
-		string str2 = stringTemp[1].Substring(0,10); 
+		string[] parts = www.text.Split(new Char[1]{'='});
+		Debug.Log (parts[1])	;	
+		string secondsText = parts[1].Substring(0,10); 
 
-		DateTime dt = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1));
+		DateTime epoch = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1));
 		// The first ten digits are Unix seconds. Appending seven zeros turns them into
 		// 100-nanosecond ticks, so 1500000000 becomes 15000000000000000 ticks.
-		long lTime = long.Parse(str2+ "0000000");
-		TimeSpan toNow = new TimeSpan(lTime);
-		dtResult = dt.Add(toNow);
+		long ticks = long.Parse(secondsText+ "0000000");
+		TimeSpan toNow = new TimeSpan(ticks);
+		dtResult = epoch.Add(toNow);
 		WebTime = dtResult;
 		Debug.Log(dtResult);
 		Debug.Log(dtResult-DateTime.Now);
