@@ -22,7 +22,7 @@ public class BossControll :  MonoBehaviour {
 	public static int n;
 	public tk2dSpriteAnimator Bom1,Bom2,Bom3;
 	public tk2dSprite Spritebom1,Spritebom2,Spritebom3;
-	private float S;
+	private float pauseScale;
 	public  tk2dSpriteCollectionData Collection3;
 	public tk2dSpriteCollectionData Collection;
 	public GameObject GameOverScene;
@@ -40,7 +40,7 @@ public class BossControll :  MonoBehaviour {
 	public tk2dSprite BossLaser2;
 	public float ninetime;
 	void  OnEnable (){//初始化参数
-		S =1;
+		pauseScale =1;
 		yan.renderer.sortingLayerName = "yanwu";
 		yan.gameObject.SetActive(false);
 		Isyuan = false;
@@ -189,12 +189,12 @@ public class BossControll :  MonoBehaviour {
 	void  Update (){
 		if(MainGameControll.IsMainGamePause)
 		{
-			S=0;
+			pauseScale=0;
 			transform.rotation=Quaternion.identity;
 		}
 		else
 		{
-			S=1;
+			pauseScale=1;
 			transform.rotation=Quaternion.identity;
 		}
 
@@ -224,7 +224,7 @@ public class BossControll :  MonoBehaviour {
 					{
 						if(!Isyuan)
 						{
-							transform.Translate(3*Vector3.left*0.016f*S);
+							transform.Translate(3*Vector3.left*0.016f*pauseScale);
 						}
 					}
 				}
@@ -250,7 +250,7 @@ public class BossControll :  MonoBehaviour {
 			{
 				if(GameControll.IsBoss&&Mathf.Abs(transform.position.y) >1.4f&&!Isyuan)
 				{
-					transform.Translate(3*Vector3.down*0.016f*S);
+					transform.Translate(3*Vector3.down*0.016f*pauseScale);
 				}
 				else if(GameControll.IsBoss&&Mathf.Abs(transform.position.y) <=1.4f&&!Isyuan)
 				{
@@ -343,9 +343,9 @@ public class BossControll :  MonoBehaviour {
 			time += Time.deltaTime;
 			if(time >3)
 			{
-				// S is 0 while paused, so movement stops without touching Speed. Direction flips
+				// pauseScale is 0 while paused, so movement stops without touching Speed. Direction flips
 				// when the Left and Right edge triggers set Speed to +2 or -2.
-				transform.Translate(Vector3.right	*Speed*0.016f*S);
+				transform.Translate(Vector3.right	*Speed*0.016f*pauseScale);
 			}
 		}
 		if(Isyuan &&GameControll.Pass == 5)
@@ -404,14 +404,14 @@ public class BossControll :  MonoBehaviour {
 				}
 			}
 		// At zero health every weapon stops and the boss sinks each frame. The sinking is scaled
-		// by S, so it pauses too.
+		// by pauseScale, so it pauses too.
 		if(bossHP <=0)
 		{
 			LeftWeponSystem.GetComponent<BossWeponSystem>().enabled=false;
 			MiddleWeponSystem.GetComponent<BossWeponSystem>().enabled=false;
 			RightWeponSystem.GetComponent<BossWeponSystem>().enabled=false;
 			GetComponent<BossGuidedSystem>().enabled = false;
-			transform.Translate(Vector3.down*3*0.016f*S);
+			transform.Translate(Vector3.down*3*0.016f*pauseScale);
 		}
 		if(Die)
 		{

@@ -13,7 +13,7 @@ public class BossGuidedSystem : MonoBehaviour {
 	/// Static, so the level 8 pattern step is shared by every instance and kept across enables
 	/// until Start resets it.
 	/// </summary>
-	private static int i;
+	private static int eightStep;
 	// Use this for initialization
 	void Start () {
 		// The pool must exist before any Spawn call, so it is created here before the first
@@ -22,7 +22,7 @@ public class BossGuidedSystem : MonoBehaviour {
 		time = 0;
 		sevenTime = 0;
 		eightTime = 0;
-		i =0;
+		eightStep =0;
 	}
 	
 	// Update is called once per frame
@@ -75,8 +75,8 @@ public class BossGuidedSystem : MonoBehaviour {
 			else if(GameControll.Pass == 8)
 			{
 				// Level 8 fires every 0.3 s for 1.8 s, which gives about six shots and one full
-				// spread, then rests until 3 s. Resetting i restarts the spread at the same point
-				// each burst.
+				// spread, then rests until 3 s. Resetting eightStep restarts the spread at the same
+				// point each burst.
 				if(eightTime <=1.8)
 				{
 					if(time >= 0.3f)
@@ -88,7 +88,7 @@ public class BossGuidedSystem : MonoBehaviour {
 				else if (eightTime >3)
 				{
 					eightTime = 0;
-					i =0;
+					eightStep =0;
 				}
 				
 			}
@@ -155,30 +155,30 @@ public class BossGuidedSystem : MonoBehaviour {
 	{
 		if(!MainGameControll.IsMainGamePause)
 		{
-			i++;
+			eightStep++;
 			// Cycles six offsets: left column at middle, up and down, then the right column the
 			// same way.
-			if(i%6 == 1)
+			if(eightStep%6 == 1)
 			{
 				Guided.Spawn(new Vector3(transform.position.x -0.2f,transform.position.y ,transform.position.z));
 			}
-			else if (i%6 == 2)
+			else if (eightStep%6 == 2)
 			{
 				Guided.Spawn(new Vector3(transform.position.x -0.2f,transform.position.y +0.3f,transform.position.z));
 			}
-			else if (i%6 == 3)
+			else if (eightStep%6 == 3)
 			{
 				Guided.Spawn(new Vector3(transform.position.x -0.2f,transform.position.y -0.3f ,transform.position.z));
 			}
-			else if (i%6 == 4)
+			else if (eightStep%6 == 4)
 			{
 				Guided.Spawn(new Vector3(transform.position.x + 0.2f ,transform.position.y ,transform.position.z));
 			}
-			else if (i%6 == 5)
+			else if (eightStep%6 == 5)
 			{
 				Guided.Spawn(new Vector3(transform.position.x+ 0.2f,transform.position.y +0.3f,transform.position.z));
 			}
-			else if (i%6 == 0)
+			else if (eightStep%6 == 0)
 			{
 				Guided.Spawn(new Vector3(transform.position.x + 0.2f,transform.position.y -0.3f ,transform.position.z));
 			}

@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class EffectMusicController : MonoBehaviour { 
 	private static EffectMusicController instance; 
-	private GameObject cameraTemp;
+	private GameObject mainCamera;
     private AudioSource audioSrc; 
     private AudioClip buttonAudioClip;
    
@@ -24,7 +24,7 @@ public class EffectMusicController : MonoBehaviour {
     }
    
     void Awake() { 
-		cameraTemp = GameObject.FindGameObjectWithTag ("MainCamera");
+		mainCamera = GameObject.FindGameObjectWithTag ("MainCamera");
         if (instance == null) { 
             instance = this; 
             // The first instance survives scene loads, and any later duplicate destroys itself
@@ -53,11 +53,11 @@ public class EffectMusicController : MonoBehaviour {
    
     public void Play(AudioClip clip) {
 		if (camera == null) {
-			cameraTemp = GameObject.FindGameObjectWithTag ("MainCamera");
+			mainCamera = GameObject.FindGameObjectWithTag ("MainCamera");
 		}
 		
 		// Moving to the camera keeps the sound at the listener's position.
-		gameObject.transform.position = cameraTemp.transform.position;
+		gameObject.transform.position = mainCamera.transform.position;
         audioSrc.PlayOneShot(clip); 
     }
    
@@ -67,10 +67,10 @@ public class EffectMusicController : MonoBehaviour {
 	
     public void PlayButtonAudio(){
 		if (camera == null) {
-			cameraTemp = GameObject.FindGameObjectWithTag ("MainCamera");
+			mainCamera = GameObject.FindGameObjectWithTag ("MainCamera");
 		}
 		
-		gameObject.transform.position = cameraTemp.transform.position;
+		gameObject.transform.position = mainCamera.transform.position;
 		audioSrc.PlayOneShot(buttonAudioClip); 
   	}
 	

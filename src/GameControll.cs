@@ -18,7 +18,7 @@ public class GameControll : MonoBehaviour {
 	public GameObject StartScene;
 	public static int SumNumGold;
 	public static bool GameOver;
-	private float rapid;
+	private float killBannerHoldTime;
 	private bool isyuan;
 	void OnEnable()
 	{
@@ -81,7 +81,7 @@ public class GameControll : MonoBehaviour {
 		{
 			time += Time.deltaTime;
 			kill.transform.position = new Vector3(13f,0.5f,0);
-			rapid = 0;
+			killBannerHoldTime = 0;
 			isyuan = false;
 			
 			// These loops exit on their first or second pass by setting the warning state and then
@@ -132,8 +132,8 @@ public class GameControll : MonoBehaviour {
 			}
 			if(isyuan)
 			{
-				rapid += Time.deltaTime;
-				if(rapid >=3)
+				killBannerHoldTime += Time.deltaTime;
+				if(killBannerHoldTime >=3)
 				{
 					kill.transform.Translate(9 * Vector3.left *0.016f);
 				}

@@ -10,7 +10,7 @@ public class ShowBuletControll : MonoBehaviour
 	/// Static counter shared by every showcase bullet; each enable advances it, which spreads the
 	/// shots across the fan.
 	/// </summary>
-	private static int n;
+	private static int spawnCount;
 	static public float Angle;
 	static public float Speed;
 	static public float ShowNumBulet=0;
@@ -31,7 +31,7 @@ public class ShowBuletControll : MonoBehaviour
 			this.GetComponent<tk2dSprite>().SetSprite("HighBulet");
 			this.GetComponent<tk2dSprite>().SortingOrder=10;
 		}
-		n++;
+		spawnCount++;
 		Speed=6;
 		if(PropertySceneControll.tank.kindtank==PropertySceneControll.KindTank.LowTank)
 		{
@@ -45,33 +45,33 @@ public class ShowBuletControll : MonoBehaviour
 		{
 			ShowNumBulet=PlayerPrefs.GetInt ("HighTankShot");
 		}
-		// n modulo the tank's shot count picks the offset: a count of 3 gives +5, -5 and 0 degrees
-		// in turn; indices 3 to 6 add ±15 and ±20.
-		if(n%ShowNumBulet==0)
+		// spawnCount modulo the tank's shot count picks the offset: a count of 3 gives +5, -5 and
+		// 0 degrees in turn; indices 3 to 6 add ±15 and ±20.
+		if(spawnCount%ShowNumBulet==0)
 		{
 			this.transform.eulerAngles=new Vector3(0,0,Angle+5);
 		}
-		else if(n%ShowNumBulet==1)
+		else if(spawnCount%ShowNumBulet==1)
 		{
 			this.transform.eulerAngles=new Vector3(0,0,Angle-5);
 		}
-		else if(n%ShowNumBulet==2)
+		else if(spawnCount%ShowNumBulet==2)
 		{
 			this.transform.eulerAngles=new Vector3(0,0,Angle);
 		}
-		else if(n%ShowNumBulet==3)
+		else if(spawnCount%ShowNumBulet==3)
 		{
 			this.transform.eulerAngles=new Vector3(0,0,Angle-15);
 		}
-		else if(n%ShowNumBulet==4)
+		else if(spawnCount%ShowNumBulet==4)
 		{
 			this.transform.eulerAngles=new Vector3(0,0,Angle+15);
 		}
-		else if(n%ShowNumBulet==5)
+		else if(spawnCount%ShowNumBulet==5)
 		{
 			this.transform.eulerAngles=new Vector3(0,0,Angle-20);
 		}
-		else if(n%ShowNumBulet==6)
+		else if(spawnCount%ShowNumBulet==6)
 		{
 			this.transform.eulerAngles=new Vector3(0,0,Angle+20);
 		}

@@ -25,7 +25,7 @@ public class StartSceneControll : MonoBehaviour
 	public AudioClip StartBackMusic;
 	public tk2dUIItem Sure;
 	public tk2dSprite Award;
-	private int n;
+	private int rewardSlot;
 	/// <summary>
 	/// Reset to false on every enable and set true only when Sign finds a new daily sign-in.
 	/// </summary>
@@ -90,32 +90,32 @@ public class StartSceneControll : MonoBehaviour
 		{
 			Award.gameObject.SetActive(true);
 			PlayerPrefs.SetInt ("Award",PlayerPrefs.GetInt("Award")+1);
-			// The reward slot cycles through five: counts 1,2,3,4,5,6 give n = 1,2,3,4,0,1.
-			n=PlayerPrefs.GetInt ("Award")%5;
+			// The reward slot cycles through five: counts 1,2,3,4,5,6 give rewardSlot = 1,2,3,4,0,1.
+			rewardSlot=PlayerPrefs.GetInt ("Award")%5;
 			meirichoujiang=true;
 		}
 		else
 		{
 			iTween.MoveTo(Bgameobject.gameObject,iTween.Hash("y", 0f,"time",1f,"easeType",iTween.EaseType.easeInOutBounce));
 		}
-		// n stays 0 when no reward is granted, so the check mark then sits on the fifth slot.
-		if (n==1) 
+		// rewardSlot stays 0 when no reward is granted, so the check mark then sits on the fifth slot.
+		if (rewardSlot==1) 
 		{
 			gouxuan.transform.position=new Vector3(-2.4f,0.4f,0);
 		}
-		else if(n==2)
+		else if(rewardSlot==2)
 		{
 			gouxuan.transform.position=new Vector3(-1f,0.4f,0);
 		}
-		else if(n==3)
+		else if(rewardSlot==3)
 		{
 			gouxuan.transform.position=new Vector3(0.6f,0.4f,0);
 		}
-		else if(n==4)
+		else if(rewardSlot==4)
 		{
 			gouxuan.transform.position=new Vector3(2.2f,0.4f,0);
 		}
-		else if(n==0)
+		else if(rewardSlot==0)
 		{
 			gouxuan.transform.position=new Vector3(3.6f,0.4f,0);
 		}
@@ -206,28 +206,28 @@ public class StartSceneControll : MonoBehaviour
 		StartBG.gameObject.SetActive(true);
 	}
 	/// <summary>
-	/// Pays gold for slot n: 1 gives 2000, 2 gives 8000, 3 gives 10000, 4 gives 12000, 0 gives
+	/// Pays gold by rewardSlot: 1 gives 2000, 2 gives 8000, 3 gives 10000, 4 gives 12000, 0 gives
 	/// 13000.
 	/// </summary>
 	void Sure_Click()
 	{
 		EffectMusicController.Instance.Play(ClickMusic);
-		if (n==1) {
+		if (rewardSlot==1) {
 			PlayerPrefs.SetInt("SumNumGold",PlayerPrefs.GetInt("SumNumGold")+2000);
 		}
-		else if(n==2)
+		else if(rewardSlot==2)
 		{
 			PlayerPrefs.SetInt("SumNumGold",PlayerPrefs.GetInt("SumNumGold")+8000);
 		}
-		else if(n==3)
+		else if(rewardSlot==3)
 		{
 			PlayerPrefs.SetInt("SumNumGold",PlayerPrefs.GetInt("SumNumGold")+10000);
 		}
-		else if(n==4)
+		else if(rewardSlot==4)
 		{
 			PlayerPrefs.SetInt("SumNumGold",PlayerPrefs.GetInt("SumNumGold")+12000);
 		}
-		else if(n==0)
+		else if(rewardSlot==0)
 		{
 			PlayerPrefs.SetInt("SumNumGold",PlayerPrefs.GetInt("SumNumGold")+13000);
 		}
